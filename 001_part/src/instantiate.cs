@@ -1,5 +1,6 @@
 [global::System.Serializable]
 public partial class instantiate : global::UnityEngine.MonoBehaviour {
+public global::UnityEngine.GameObject SpawnedParticle;
 public instantiate() {
 }
 public virtual void Start() {

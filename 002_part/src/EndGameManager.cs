@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EndGameManager : MonoBehaviour
+{
+	public void EndGame ()
+	{
+		GetComponent<CanvasGroup> ().alpha = 1f;
+	}
+}
