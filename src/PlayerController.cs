@@ -84,7 +84,7 @@ public class PlayerController : MonoBehaviour
 			}
 		} else if (col2d.gameObject.tag == "Gate") {
 			// Breaking the gate needs size 70, the cap set in sizeChange.
-			if (size < 70) {
+			if (size < HUDManager.maxSize) {
 				AudioSource aud = GameObject.Find ("sfx").GetComponent<AudioSource> ();
 				aud.PlayOneShot (sound_small_ouch);
 				hpChange (-2);
@@ -130,8 +130,8 @@ public class PlayerController : MonoBehaviour
 		size += sizeChange;
 
 		//gate trigger
-		if (size >= 70) {
-			size = 70;
+		if (size >= HUDManager.maxSize) {
+			size = HUDManager.maxSize;
 			GameObject.Find ("sizeNotify").GetComponent<CanvasGroup> ().alpha = 1f;
 		} else {
 			size = size > 10 ? size : 10;
@@ -145,7 +145,7 @@ public class PlayerController : MonoBehaviour
 
 	void hpChange (int hpChange)
 	{
-		if (size >= 70)
+		if (size >= HUDManager.maxSize)
 			return;
 
 		hitpoints += hpChange;
